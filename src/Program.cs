@@ -39,7 +39,7 @@ namespace BelvoVio.Tools.Manager.Models
 
             // Input is compared in lower case, so "EXIT" or "Exit" also stops the service. Any
             // other line is ignored.
-            while (Console.ReadLine().ToLower() != "exit")
+            while ((Console.ReadLine() ?? "exit").ToLower() != "exit")
             {
             }
 
