@@ -47,6 +47,7 @@ namespace BelvoVio.Tools.Manager.Models
             Console.WriteLine("正在停止服务...");
             ExplorerService.Stop();
             Console.WriteLine("服务已停止.");
+            GC.KeepAlive(Instance);
         }
     }
 }
