@@ -7,7 +7,7 @@ namespace BelvoVio.Tools.Manager.Models
     {
         static void Main(string[] args)
         {
-            bool Initialized = true;
+            bool Initialized;
             // A named mutex marks one running copy. A second launch gets false in Initialized and
             // exits here.
             System.Threading.Mutex Instance = new System.Threading.Mutex(true, "belvovio_manager_service",
